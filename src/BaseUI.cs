@@ -1,0 +1,69 @@
+using UnityEngine;
+
+public class BaseUI : MonoBehaviour {
+	GamePopUp gamepopUp;
+
+	// Use this for initialization
+	void Start () {
+		gamepopUp = GameObject.Find ("UI Root").GetComponent<GamePopUp> ();
+	}
+
+	public void  Replay ()
+	{
+		// timeScale must be set back first, or the new scene starts frozen.
+		Time.timeScale = 1;
+		Application.LoadLevel (Application.loadedLevel);
+		show_ads();	
+		// FindGameObjectWithTag returns null if no object has the tag, and then GetComponent
+		// throws before the null check.
+		GoogleAnalyticsV3 googleanalytic1 = GameObject.FindGameObjectWithTag ("GoogleAnalytics").GetComponent<GoogleAnalyticsV3> ();	
+		if (googleanalytic1 != null) {
+			googleanalytic1.LogScreen ("LastCounterStrike_Game Replay");	
+		}	
+
+
+
+	}
+
+
+	public void  Home ()
+	{
+		Time.timeScale = 1;
+		Application.LoadLevel ("MainMenu");
+		show_ads();	
+		GoogleAnalyticsV3 googleanalytic1 = GameObject.FindGameObjectWithTag ("GoogleAnalytics").GetComponent<GoogleAnalyticsV3> ();	
+		if (googleanalytic1 != null) {
+			googleanalytic1.LogScreen ("LastCounterStrike_Main Menu");	
+		}	
+	}
+
+
+	public void Resume ()
+	{
+		if (gamepopUp != null) {
+			gamepopUp.GunEnableOrDisable (true);
+		}
+		Time.timeScale = 1;
+		// Destroying this pause popup returns control to the game.
+		Destroy (gameObject);
+
+	}
+
+
+
+
+
+	void  show_ads ()
+	{
+		int adsBought = PlayerPrefs.GetInt ("AddsBought", 0);
+
+		if (GoogleMobileAdsImplement.Instance  && adsBought==0)
+		{
+			GoogleMobileAdsImplement.Instance.ShowInterstitial ();
+		}
+	}
+
+
+
+
+}
