@@ -81,8 +81,8 @@ public class LevelUIController : MonoBehaviour {
 	public void startClicked()
 	{
 		GameObject admob = GameObject.FindGameObjectWithTag ("Admob");
-		// Ads on this screen are gated on the "buy" pref.
-		int isBoought=PlayerPrefs.GetInt("buy",0);
+		// Ads on this screen are gated on the "AddsBought" pref that the main menu stores.
+		int isBoought=PlayerPrefs.GetInt("AddsBought",0);
 		if(admob!=null && isBoought==0)
 		{
 			admob.SendMessage("HideBanner");

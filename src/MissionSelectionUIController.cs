@@ -13,8 +13,8 @@ public GameObject[] missionArray;
 			GetComponent<AudioSource>().Play();
 		}
 		GameObject admob = GameObject.FindGameObjectWithTag ("Admob");
-		// The banner here is gated on the "buy" pref.
-		int isBoought=PlayerPrefs.GetInt("buy",0);
+		// The banner here is gated on the "AddsBought" pref that the main menu stores.
+		int isBoought=PlayerPrefs.GetInt("AddsBought",0);
 		if(admob!=null && isBoought==0)
 		{
 			admob.SendMessage("ShowBanner");
