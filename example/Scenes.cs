@@ -134,10 +134,10 @@ public static class Scenes
 		return panel;
 	}
 
-	/// <summary>Five points with a tag, 0.6 apart along x at depth 10.</summary>
+	/// <summary>Five points with a tag, 1.4 apart along x at depth 10.</summary>
 	static void Points(string tag, float x, float y)
 	{
-		for (int i = 0; i < 5; i++) Make(tag + (i + 1), null, x + i * 0.6f, y, 10, tag);
+		for (int i = 0; i < 5; i++) Make(tag + (i + 1), null, x + i * 1.4f, y, 10, tag);
 	}
 
 	static CharacterMovement Enemy(string name, bool animated)
@@ -218,20 +218,21 @@ public static class Scenes
 		CharacterMovement helicopter = Enemy("Helicopter", false);
 		helicopter.helicopterlParrGB = Part(helicopter, "Blades");
 		enemies.helicopter_prefab = Engine.Prefab(helicopter.gameObject);
-		// Spawn points lie 0.8 from their attack points, so soldiers arrive in about 1 s and tanks in 3 s.
-		Points("EnemyOnLeftAttach", -3, 0);
-		Points("EnemyOnRightAttach", 0.6f, 0);
-		Points("EnemyLeft", -3.8f, 0);
-		Points("EnemyRight", 1.4f, 0);
-		Points("ParatrooperPosition", -1.2f, 1);
-		Points("TankOnLeft", -3, -1);
-		Points("TankOnRight", 0.6f, -1);
-		Points("TanksRight", -2.2f, -1);
-		Points("TanksLeft", -0.2f, -1);
-		Points("HelicopterOnLeft", -3, 1.5f);
-		Points("HelicopterOnRight", 0.6f, 1.5f);
-		Points("HelicopterLeft", -3.8f, 1.5f);
-		Points("HelicopterRight", 1.4f, 1.5f);
+		// Spawn points lie 0.8 from their attack points, and 1 above for paratroopers, so soldiers
+		// arrive in about 1 s and tanks in 3 s; slots are far enough apart that no path crosses another.
+		Points("EnemyOnLeftAttach", -6.6f, 0);
+		Points("EnemyOnRightAttach", 1, 0);
+		Points("EnemyLeft", -7.4f, 0);
+		Points("EnemyRight", 1.8f, 0);
+		Points("ParatrooperPosition", -6.6f, 1);
+		Points("TankOnLeft", -6.6f, -1);
+		Points("TankOnRight", 1, -1);
+		Points("TanksRight", -5.8f, -1);
+		Points("TanksLeft", 0.2f, -1);
+		Points("HelicopterOnLeft", -6.6f, 2);
+		Points("HelicopterOnRight", 1, 2);
+		Points("HelicopterLeft", -7.4f, 2);
+		Points("HelicopterRight", 1.8f, 2);
 
 		GameObject background = Make("Background", null, 0, 0, 20);
 		background.AddComponent<UITexture>();

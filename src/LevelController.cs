@@ -15,7 +15,6 @@ public class LevelController : MonoBehaviour {
 			// mission 1 ki levels h
 			EnemyController.TotalEnemyLive = totalNoOffEnemies [GameController.Instance.SelectedLevel-1];	
 			EnemyController.EnemyGenerateSpeed = EnemiesGenerateSpeed [GameController.Instance.SelectedLevel-1];
-			// EachLevelEnemies is set only for mission 1.
 			EachLevelEnemies = EnemyController.TotalEnemyLive;
 		}else if(GameController.Instance.SelectedMission==2){
 			// Mission 2 levels start at index 14, so mission 2 level 1 reads index 14; both arrays
@@ -23,6 +22,7 @@ public class LevelController : MonoBehaviour {
 			int numberStoper=14+GameController.Instance.SelectedLevel-1;
 			EnemyController.TotalEnemyLive = totalNoOffEnemies [numberStoper];	
 			EnemyController.EnemyGenerateSpeed = EnemiesGenerateSpeed [numberStoper];
+			EachLevelEnemies = EnemyController.TotalEnemyLive;
 		}
 
 	}

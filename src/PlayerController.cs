@@ -20,6 +20,7 @@ public class PlayerController : MonoBehaviour {
 
 		// Health resets to 100 for each scene load.
 		TotalHealth = 100;
+		PlayerTotalHealth = TotalHealth;
 
 	}
 	
