@@ -86,9 +86,10 @@ public class PlaySceneTests : GameTest
 		Run("click GameOver Replay");
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal("PlayScene", Application.loadedLevelName);
-		Assert.Equal("100", Health());
 		Assert.NotNull(Find("Gun"));
-		Run("click Player PlayerHealth");
+		Run("wait 0.1");
+		Assert.Equal("100", Health());
+		Assert.Equal(100, PlayerController.PlayerTotalHealth);
 		for (int i = 0; i < 20 && Find("GameOver") == null; i++) Run("click Player PlayerHealth");
 		Run("click GameOver Home");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
@@ -131,7 +132,7 @@ public class PlaySceneTests : GameTest
 	public void ClearingTheLevelShowsTheBonusesAndUnlocksTheNext()
 	{
 		Start("PlayScene");
-		while (EnemyController.TotalEnemyLive > 0)
+		for (int i = 0; i < 100 && EnemyController.TotalEnemyLive > 0; i++)
 		{
 			Run("wait 0.1");
 			GameObject enemy = Enemies().FirstOrDefault();
