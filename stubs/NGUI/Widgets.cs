@@ -31,8 +31,7 @@ public class UISpriteAnimation : MonoBehaviour
 	public string namePrefix = "";
 	public bool loop = true;
 	public bool isPlaying = true;
-	public int frameIndex;
 
-	public void ResetToBeginning() { isPlaying = true; frameIndex = 0; }
+	public void ResetToBeginning() { isPlaying = true; }
 	public void Play() { isPlaying = true; }
 }
