@@ -14,9 +14,7 @@ public class BaseUI : MonoBehaviour {
 		Time.timeScale = 1;
 		Application.LoadLevel (Application.loadedLevel);
 		show_ads();	
-		// FindGameObjectWithTag returns null if no object has the tag, and then GetComponent
-		// throws before the null check.
-		GoogleAnalyticsV3 googleanalytic1 = GameObject.FindGameObjectWithTag ("GoogleAnalytics").GetComponent<GoogleAnalyticsV3> ();	
+		GoogleAnalyticsV3 googleanalytic1 = FindObjectOfType<GoogleAnalyticsV3> ();	
 		if (googleanalytic1 != null) {
 			googleanalytic1.LogScreen ("LastCounterStrike_Game Replay");	
 		}	
@@ -31,7 +29,7 @@ public class BaseUI : MonoBehaviour {
 		Time.timeScale = 1;
 		Application.LoadLevel ("MainMenu");
 		show_ads();	
-		GoogleAnalyticsV3 googleanalytic1 = GameObject.FindGameObjectWithTag ("GoogleAnalytics").GetComponent<GoogleAnalyticsV3> ();	
+		GoogleAnalyticsV3 googleanalytic1 = FindObjectOfType<GoogleAnalyticsV3> ();	
 		if (googleanalytic1 != null) {
 			googleanalytic1.LogScreen ("LastCounterStrike_Main Menu");	
 		}	

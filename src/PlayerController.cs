@@ -50,11 +50,14 @@ public class PlayerController : MonoBehaviour {
 
 
 		isPlayerDamaged=true;
-		// At zero the health label is not updated, and GameOver runs on every later hit too.
+		// Only the hit that takes health to zero ends the game; the label then shows 0.
 		if (TotalHealth <= 0) {
-			ref_gamepopup.GetComponent<GamePopUp> ().GameOver ();
+			if (PlayerTotalHealth > 0) {
+				ref_gamepopup.GetComponent<GamePopUp> ().GameOver ();
+			}
 			TotalHealth = 0;
 			PlayerTotalHealth = TotalHealth;
+			playerHalthLbl.GetComponent<UILabel> ().text = TotalHealth.ToString ();
 		} else {
 			playerHalthLbl.GetComponent<UILabel> ().text = TotalHealth.ToString ();
 			PlayerTotalHealth = TotalHealth;

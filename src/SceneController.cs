@@ -51,7 +51,7 @@ public class SceneController : MonoBehaviour {
 		// Loading hides at 2 s, the game starts 3 s later, and the tutorial check follows 2 s
 		// after that.
 		Invoke("waitForLoading",2);
-		GoogleAnalyticsV3 analytics = GameObject.FindGameObjectWithTag ("GoogleAnalytics").GetComponent<GoogleAnalyticsV3> ();
+		GoogleAnalyticsV3 analytics = FindObjectOfType<GoogleAnalyticsV3> ();
 		if (analytics != null) {
 			analytics.LogScreen("FrontlineCrimeWar_Game Play");
 		}
@@ -134,7 +134,7 @@ public class SceneController : MonoBehaviour {
 			isGameCompleted = true;
 			uiController.ShowLevelCompleteUI();
 
-			GoogleAnalyticsV3 analytics = GameObject.FindGameObjectWithTag ("GoogleAnalytics").GetComponent<GoogleAnalyticsV3> ();
+			GoogleAnalyticsV3 analytics = FindObjectOfType<GoogleAnalyticsV3> ();
 			if (analytics != null) 
 			{
 				analytics.LogEvent(	new EventHitBuilder().SetEventCategory("LevelStatus")
@@ -159,6 +159,11 @@ public class SceneController : MonoBehaviour {
 	}
 	public void GameOver()
 	{
+		// A crash that ends after the timer ran out or the level was completed changes nothing.
+		if(isGameOver || isGameCompleted)
+		{
+			return;
+		}
 		CancelInvoke("showTime");
 		isGameOver = true;
 		uiController.ShowGameOverUI();

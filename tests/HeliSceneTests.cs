@@ -161,5 +161,20 @@ public class HeliSceneTests : GameTest
 		Assert.Null(Find("GameOver"));
 		Run("wait 0.2");
 		Assert.NotNull(Find("GameOver"));
+		Log();
+
+		StartPastTutorials();
+		Scene().rescued = 100;
+		Scene().incrementRescued();
+		Find("Helicopter").SendMessage("AddForce");
+		Run("wait 6");
+		Assert.Null(Find("GameOver"));
+		Assert.DoesNotContain("LevelStatus / Failed", Log());
+
+		StartPastTutorials();
+		Run("set SceneController totalTime 1", "wait 0.6");
+		Find("Helicopter").SendMessage("AddForce");
+		Run("wait 6");
+		Assert.Single(Regex.Matches(Log(), "LevelStatus / Failed"));
 	}
 }
