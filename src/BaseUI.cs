@@ -14,9 +14,9 @@ public class BaseUI : MonoBehaviour {
 		Time.timeScale = 1;
 		Application.LoadLevel (Application.loadedLevel);
 		show_ads();	
-		GoogleAnalyticsV3 googleanalytic1 = FindObjectOfType<GoogleAnalyticsV3> ();	
-		if (googleanalytic1 != null) {
-			googleanalytic1.LogScreen ("LastCounterStrike_Game Replay");	
+		GoogleAnalyticsV3 analytics = FindObjectOfType<GoogleAnalyticsV3> ();	
+		if (analytics != null) {
+			analytics.LogScreen ("LastCounterStrike_Game Replay");	
 		}	
 
 
@@ -29,9 +29,9 @@ public class BaseUI : MonoBehaviour {
 		Time.timeScale = 1;
 		Application.LoadLevel ("MainMenu");
 		show_ads();	
-		GoogleAnalyticsV3 googleanalytic1 = FindObjectOfType<GoogleAnalyticsV3> ();	
-		if (googleanalytic1 != null) {
-			googleanalytic1.LogScreen ("LastCounterStrike_Main Menu");	
+		GoogleAnalyticsV3 analytics = FindObjectOfType<GoogleAnalyticsV3> ();	
+		if (analytics != null) {
+			analytics.LogScreen ("LastCounterStrike_Main Menu");	
 		}	
 	}
 
