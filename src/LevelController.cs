@@ -19,9 +19,9 @@ public class LevelController : MonoBehaviour {
 		}else if(GameController.Instance.SelectedMission==2){
 			// Mission 2 levels start at index 14, so mission 2 level 1 reads index 14; both arrays
 			// need that many entries.
-			int numberStoper=14+GameController.Instance.SelectedLevel-1;
-			EnemyController.TotalEnemyLive = totalNoOffEnemies [numberStoper];	
-			EnemyController.EnemyGenerateSpeed = EnemiesGenerateSpeed [numberStoper];
+			int levelIndex=14+GameController.Instance.SelectedLevel-1;
+			EnemyController.TotalEnemyLive = totalNoOffEnemies [levelIndex];	
+			EnemyController.EnemyGenerateSpeed = EnemiesGenerateSpeed [levelIndex];
 			EachLevelEnemies = EnemyController.TotalEnemyLive;
 		}
 
