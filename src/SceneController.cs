@@ -213,25 +213,25 @@ public class SceneController : MonoBehaviour {
 	/// </summary>
 	string getTimeString(float t)
 	{
-		int minute = Mathf.FloorToInt(t);
+		int seconds = Mathf.FloorToInt(t);
 		
 		string timeString = string.Empty;
 		
-		if(minute/60 >0)
+		if(seconds/60 >0)
 		{
-			timeString = "0"+minute/60 + ":"+minute%60;
-			if(minute%60 < 10)
+			timeString = "0"+seconds/60 + ":"+seconds%60;
+			if(seconds%60 < 10)
 			{
-				timeString = "0"+minute/60 + ":0"+minute%60;
+				timeString = "0"+seconds/60 + ":0"+seconds%60;
 			}
 			
 		}
 		else
 		{
-			timeString = " 00 : "+ minute;
-			if(minute < 10)
+			timeString = " 00 : "+ seconds;
+			if(seconds < 10)
 			{
-				timeString = " 00:0"+ minute;
+				timeString = " 00:0"+ seconds;
 			}
 			
 		}
