@@ -123,7 +123,7 @@ public class CharacterMovement : MonoBehaviour
 			}
 			// Random.Range with ints excludes the upper bound, so the repeat interval is 1, 2, 3
 			// or 4 seconds, fixed for this enemy's life.
-			InvokeRepeating ("Enemy_Attack", 0, (float)Random.Range (1, 5));
+			InvokeRepeating ("Enemy_Attack", 0, Random.Range (1, 5));
 
 		}
 	}
