@@ -9,7 +9,7 @@ public class GameController : Singleton<GameController> {
 	/// <summary>
 	/// Levels per mission, the same limit LevelCompleteUi uses.
 	/// </summary>
-	const int levelsPerMission = 15;
+	public const int levelsPerMission = 15;
 
 	public int getUnlockedMissions()
 	{

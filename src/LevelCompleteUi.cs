@@ -25,7 +25,7 @@ public class LevelCompleteUi : BaseUI {
 	{
 		Debug.Log("GameController.Instance.SelectedLevel "+GameController.Instance.SelectedLevel);
 		// Past level 15 the player returns to mission selection instead of advancing.
-		if(GameController.Instance.SelectedLevel >15)
+		if(GameController.Instance.SelectedLevel >GameController.levelsPerMission)
 		{
 			Application.LoadLevel("MissionSelection");
 		}
