@@ -40,8 +40,8 @@ public class LevelCompleteUi : BaseUI {
 
 	void show_ads()
 	{
-		int adsBought=PlayerPrefs.GetInt("AddsBought",0);
-		if(GoogleMobileAdsImplement.Instance && adsBought==0)
+		int adsOf=PlayerPrefs.GetInt("AddsBought",0);
+		if(GoogleMobileAdsImplement.Instance && adsOf==0)
 		{
 				GoogleMobileAdsImplement.Instance.ShowInterstitial(); 
 		}

@@ -82,8 +82,8 @@ public class LevelUIController : MonoBehaviour {
 	{
 		GameObject admob = GameObject.FindGameObjectWithTag ("Admob");
 		// Ads on this screen are gated on the "AddsBought" pref that the main menu stores.
-		int adsBought=PlayerPrefs.GetInt("AddsBought",0);
-		if(admob!=null && adsBought==0)
+		int isBoought=PlayerPrefs.GetInt("AddsBought",0);
+		if(admob!=null && isBoought==0)
 		{
 			admob.SendMessage("HideBanner");
 			admob.SendMessage("ShowInterstitial");

@@ -52,16 +52,16 @@ public class MainMenuUiController : MonoBehaviour
 	}
 	private void SetInitialPrefs ()
 	{
-		int adsBought=PlayerPrefs.GetInt("AddsBought",0);
-		if(adsBought==1)
+		int adsId=PlayerPrefs.GetInt("AddsBought",0);
+		if(adsId==1)
 		{
 			Destroy(adssObj);
 		}
 	}
 	void showBanner()
 	{
-		int adsBought=PlayerPrefs.GetInt("AddsBought",0);
-		if(GoogleMobileAdsImplement.Instance && adsBought==0)
+		int adsOf=PlayerPrefs.GetInt("AddsBought",0);
+		if(GoogleMobileAdsImplement.Instance && adsOf==0)
 		{
 			GoogleMobileAdsImplement.Instance.ShowBanner();
 		}
@@ -108,8 +108,8 @@ public class MainMenuUiController : MonoBehaviour
 		quitUI.transform.localPosition = new Vector3(0,0,0);
 		quitUI.transform.localScale = new Vector3(1,1,1);
 		
-		int adsBought=PlayerPrefs.GetInt("AddsBought",0);
-		if(GoogleMobileAdsImplement.Instance && adsBought==0)
+		int adsOf=PlayerPrefs.GetInt("AddsBought",0);
+		if(GoogleMobileAdsImplement.Instance && adsOf==0)
 		{
 			GoogleMobileAdsImplement.Instance.ShowInterstitial();
 		}
@@ -154,8 +154,8 @@ public class MainMenuUiController : MonoBehaviour
 			setting.transform.localPosition = new Vector3(0,0,0);
 			setting.transform.localScale = new Vector3(1,1,1);
 			
-			int adsBought=PlayerPrefs.GetInt("AddsBought",0);
-			if(GoogleMobileAdsImplement.Instance && adsBought==0)
+			int adsOf=PlayerPrefs.GetInt("AddsBought",0);
+			if(GoogleMobileAdsImplement.Instance && adsOf==0)
 			{
 				GoogleMobileAdsImplement.Instance.ShowInterstitial();
 			}

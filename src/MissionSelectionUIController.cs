@@ -14,8 +14,8 @@ public GameObject[] missionArray;
 		}
 		GameObject admob = GameObject.FindGameObjectWithTag ("Admob");
 		// The banner here is gated on the "AddsBought" pref that the main menu stores.
-		int adsBought=PlayerPrefs.GetInt("AddsBought",0);
-		if(admob!=null && adsBought==0)
+		int isBoought=PlayerPrefs.GetInt("AddsBought",0);
+		if(admob!=null && isBoought==0)
 		{
 			admob.SendMessage("ShowBanner");
 		}
@@ -99,8 +99,8 @@ public GameObject[] missionArray;
 	void show_ads()
 	{
 		GameObject admob = GameObject.FindGameObjectWithTag ("Admob");
-        int adsBought=PlayerPrefs.GetInt("AddsBought",0);
-        if(admob!=null && adsBought==0)
+        int adsOf=PlayerPrefs.GetInt("AddsBought",0);
+        if(admob!=null && adsOf==0)
 		{
 			// This interstitial uses Heyzap; it needs the Admob-tagged object and no ad purchase.
 			HZInterstitialAd.show("default");
